@@ -29,6 +29,7 @@ public struct Tuple<T,U> : IEquatable<Tuple<T,U>>
 
     public bool Equals(Tuple<T, U> other)
     {
-        return true;
+        return System.Collections.Generic.EqualityComparer<T>.Default.Equals(first, other.first)
+            && System.Collections.Generic.EqualityComparer<U>.Default.Equals(second, other.second);
     }
 }

@@ -1,0 +1,24 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>
+	/// Each test starts from an empty scene; the engine stand-in is static.
+	/// </summary>
+	public abstract class EngineTest
+	{
+		protected EngineTest()
+		{
+			Engine.Clear();
+		}
+
+		protected static void Frames(int count, float dt = 1f / 30f)
+		{
+			for (int i = 0; i < count; ++i)
+				Engine.Frame(dt);
+		}
+	}
+}
