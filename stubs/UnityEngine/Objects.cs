@@ -313,7 +313,10 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		string playing;
+		/// <summary>
+		/// The clip playing now.
+		/// </summary>
+		public string playing { get; private set; }
 
 		public bool Play(string animation)
 		{
