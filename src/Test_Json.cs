@@ -16,6 +16,8 @@ public class Test_Json : MonoBehaviour
     {
         if (GUILayout.Button("Get UserInfo to json string"))
         {
+            UserInfoObj info = UserInfoObj.Inst;
+            Debug.Log(LitJson.JsonMapper.ToJson(new { info.google_email, info.gold, info.cash }));
         }
 
         if( GUILayout.Button("Json string to UserInfo"))
