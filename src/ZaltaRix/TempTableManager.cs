@@ -89,6 +89,15 @@ public class TempTableManager : MonoBehaviour
 	//리그/스테이지 임시 기준정보
 	void InitialieLeagueData_Temporarily()
 	{
+		for(int league = 1; league <= 5; league++)
+		{
+			// A league needs the last stage of the league before it cleared, league 1 none.
+			int required_stage = 0;
+			if(league > 1)
+				required_stage = 10000 + (league - 1) * 100 + (league - 1 <= 3 ? 10 : 15);
+			
+			list_table_league.Add(new TempTableLeague(GetLeagueIndex(league), string.Format("{0}리그", league), required_stage));
+		}
 	}
 	
 	void InitializeStageData_Temporarily()
