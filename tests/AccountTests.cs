@@ -33,9 +33,7 @@ namespace Tests
 		public void UnlockManagerShowsOneNoticeAtATimeOnceConnected()
 		{
 			GameObject ui = new GameObject("GlobalUI");
-			GameObject labelGo = new GameObject("label");
-			labelGo.transform.parent = ui.transform;
-			UILabel label = labelGo.AddComponent<UILabel>();
+			UILabel label = ChildLabel(ui);
 			GlobalUIAgent agent = ui.AddComponent<GlobalUIAgent>();
 			UnlockManager unlock = new GameObject("unlock").AddComponent<UnlockManager>();
 

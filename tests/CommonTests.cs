@@ -104,9 +104,7 @@ namespace Tests
 		public void DebugTextShowsFpsAndItsLines()
 		{
 			GameObject go = new GameObject("debug");
-			GameObject child = new GameObject("label");
-			child.transform.parent = go.transform;
-			UILabel label = child.AddComponent<UILabel>();
+			UILabel label = ChildLabel(go);
 			DebugText debug = go.AddComponent<DebugText>();
 			debug.SetText(1, "first");
 			debug.SetText(29, "last");

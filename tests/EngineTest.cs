@@ -15,6 +15,16 @@ namespace Tests
 			Engine.Clear();
 		}
 
+		/// <summary>
+		/// A UILabel on a new child of parent, as the UI scenes hold it.
+		/// </summary>
+		protected static UILabel ChildLabel(GameObject parent)
+		{
+			GameObject child = new GameObject("label");
+			child.transform.parent = parent.transform;
+			return child.AddComponent<UILabel>();
+		}
+
 		protected static void Frames(int count, float dt = 1f / 30f)
 		{
 			for (int i = 0; i < count; ++i)
