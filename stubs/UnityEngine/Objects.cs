@@ -48,10 +48,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -190,16 +186,6 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
 
-		public Material()
-		{
-		}
-
-		public Material(Material source)
-		{
-			name = source.name;
-			colors = new Dictionary<string, Color>(source.colors);
-		}
-
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
 
 		public Color GetColor(string propertyName)
@@ -212,28 +198,19 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		Material materialRef;
-		bool isOwnMaterial;
 
 		public bool enabled = true;
-		public Material sharedMaterial { get { return materialRef; } set { materialRef = value; isOwnMaterial = false; } }
 
-		// Reading gives this renderer its own copy of the shared material.
+		// Reading gives this renderer its own material; setting replaces it.
 		public Material material
 		{
 			get
 			{
-				if (!isOwnMaterial)
-				{
-					materialRef = materialRef == null ? new Material() : new Material(materialRef);
-					isOwnMaterial = true;
-				}
+				if (materialRef == null)
+					materialRef = new Material();
 				return materialRef;
 			}
-			set
-			{
-				materialRef = value;
-				isOwnMaterial = true;
-			}
+			set { materialRef = value; }
 		}
 	}
 

@@ -28,7 +28,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		A,
 		Q,
 		Z,
