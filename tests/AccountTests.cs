@@ -67,11 +67,14 @@ namespace Tests
 		public void UnlockManagerComposesTheCustomMissionMessage()
 		{
 			UnlockManager unlock = new GameObject("unlock").AddComponent<UnlockManager>();
-			unlock.OnOpenedNewCustomMission(10203);
-			unlock.DoProcessForUnlockedNewCustomMission();
+			foreach (int stage in new[] { 10203, 10412, 10515 })
+			{
+				unlock.OnOpenedNewCustomMission(stage);
+				unlock.DoProcessForUnlockedNewCustomMission();
+			}
 			Assert.False(unlock.unlocked_new_custom_mission);
 			List<string> messages = (List<string>)typeof(UnlockManager).GetField("_list_msg_context", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(unlock);
-			Assert.Equal(new[] { "New custom mission: League 2 Stage 3" }, messages);
+			Assert.Equal(new[] { "New custom mission: 2리그 3스테이지", "New custom mission: 4리그 12스테이지", "New custom mission: 5리그 15스테이지" }, messages);
 		}
 
 		[Fact]
