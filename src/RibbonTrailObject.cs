@@ -107,8 +107,8 @@ public class RibbonTrailObject : MonoBehaviour {
 				curTrailLength = t * trailLength;
 
 				color.a = t;
-				// Hides only once the countdown drops below zero.
-				if( curTimeToFadeOut < 0.0f )
+				// Hides once the countdown reaches zero.
+				if( curTimeToFadeOut <= 0.0f )
 				{
 					rendererRef.enabled = false;
 					isVisible = false;
@@ -139,7 +139,7 @@ public class RibbonTrailObject : MonoBehaviour {
 		if( lifeTime > 0 && lifeTimeAccum < lifeTime)
 		{
 			lifeTimeAccum += deltaTime;
-			if( lifeTimeAccum > lifeTime )
+			if( lifeTimeAccum >= lifeTime )
 			{
 				isBeginToFadeOut = true;
 			}

@@ -175,7 +175,9 @@ namespace Tests
 
 			scale.CallBack(a, 1f, null);
 			scale.ClearAll();
-			resetable.CallBack(a, 1f, null);
+			for (int i = 0; i <= 100; ++i)
+				resetable.CallBack(a, 1f, null, true);
+			Assert.Contains("Error: DelayFunCallScaleResetable is Full", Engine.Logs);
 			resetable.Reset();
 			Frames(2, 1f);
 			Assert.Equal(2, count);

@@ -44,18 +44,19 @@ namespace Tests
 			Frames(2, 0.05f);
 			Assert.Equal(0.5f, filter.sharedMesh.uv[0].x);
 
-			trail.SetVisible(false, 0.2f);
-			Frames(2, 0.05f);
+			// Frames of 1/16 s end the fade and the lifetime exactly.
+			trail.SetVisible(false, 0.25f);
+			Frames(2, 0.0625f);
 			Assert.InRange(filter.sharedMesh.colors32[0].a, 100, 150);
-			Frames(3, 0.05f);
+			Frames(2, 0.0625f);
 			Assert.False(renderer.enabled);
 			Assert.False(trail.isVisible);
 
 			trail.SetVisible(true);
-			trail.SetLifeTime(0.3f);
-			Frames(9, 0.04f);
+			trail.SetLifeTime(0.5f);
+			Frames(9, 0.0625f);
 			Assert.True(renderer.enabled);
-			Frames(2, 0.04f);
+			Frames(1, 0.0625f);
 			Assert.False(renderer.enabled);
 		}
 

@@ -67,9 +67,7 @@ namespace Syrorex.Common
 
             if (isCall == false)
             {
-                // This text matches DelayFunCallScale's, so the log alone does not say which pool
-                // is full.
-                Debug.LogError("DelayFunCallScale is Full");
+                Debug.LogError("DelayFunCallScaleResetable is Full");
             }
         }
 
