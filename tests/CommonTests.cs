@@ -123,6 +123,13 @@ namespace Tests
 			debug.Reset();
 			Frames(2, 0.1f);
 			Assert.DoesNotContain("first", label.text);
+
+			Time.timeScale = 0f;
+			Frames(10, 0.05f);
+			Assert.StartsWith("0.00:FPS", label.text);
+			Time.timeScale = 1f;
+			Frames(10, 0.05f);
+			Assert.StartsWith("20.00:FPS", label.text);
 		}
 
 		[Fact]

@@ -45,6 +45,7 @@ namespace UnityEngine
 		public static void Frame(float dt)
 		{
 			Time.realtimeSinceStartup += dt;
+			Time.unscaledDeltaTime = dt;
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			clicksThisFrame = clicks;

@@ -65,7 +65,7 @@ namespace Syrorex.Common
             if (isVisible == false)
                 return;
 
-            float tempDeltaTime = Time.deltaTime;
+            float tempDeltaTime = Time.unscaledDeltaTime;
 
             // memory update
             {
