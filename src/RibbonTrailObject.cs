@@ -59,8 +59,9 @@ public class RibbonTrailObject : MonoBehaviour {
 			mainCam = GameObject.FindWithTag("MainCamera").GetComponent<Camera>();
 		}
 
+		// Starts at the head, so a trail made visible before Start doesn't reach back to the origin.
         ribbonTrail = vertextPool.AddRibbonTrail(mainCam, false, null, width, maxElement, trailLength,
-            Vector3.zero, 0, 60.0f);
+            headObj != null ? headObj.position : Vector3.zero, 0, 60.0f);
 
 		rendererRef.material = trailMaterial;
     }
@@ -169,7 +170,8 @@ public class RibbonTrailObject : MonoBehaviour {
 				Debug.LogError("RibbonTrailObject headObj is null");
 			}
 
-			if( headObj != null )
+			// Before Start there is no trail yet; Start makes it at the head.
+			if( headObj != null && ribbonTrail != null )
 			{
 				ribbonTrail.Reset (headObj.position);
 			}

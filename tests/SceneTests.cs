@@ -58,6 +58,16 @@ namespace Tests
 			Assert.True(renderer.enabled);
 			Frames(1, 0.0625f);
 			Assert.False(renderer.enabled);
+
+			// Made visible in the frame it is added, before its Start: the trail begins at the head.
+			GameObject late = new GameObject("late trail");
+			MeshFilter lateFilter = late.AddComponent<MeshFilter>();
+			late.AddComponent<Renderer>();
+			RibbonTrailObject lateTrail = late.AddComponent<RibbonTrailObject>();
+			lateTrail.headObj = head;
+			lateTrail.SetVisible(true);
+			Frames(1);
+			Assert.All(lateFilter.sharedMesh.vertices, v => Assert.Equal(5f, v.z));
 		}
 
 		[Fact]
