@@ -166,6 +166,13 @@ namespace Tests
 			int count = 0;
 			Action<DelayParam> a = p => count++;
 
+			// Clear leaves a call that has already fired alone.
+			noScale.CallBack(a, 0.5f, null);
+			Frames(1, 0.5f);
+			noScale.Clear(a);
+			Assert.Equal(1, count);
+			count = 0;
+
 			// A repeat without overlap replaces the pending call.
 			scale.CallBack(a, 1f, null);
 			scale.CallBack(a, 2f, null);

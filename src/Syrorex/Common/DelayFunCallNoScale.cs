@@ -84,14 +84,14 @@ namespace Syrorex.Common
         }
 
         /// <summary>
-        /// Calls the highest-index slot holding this delegate at once with its stored param, then
-        /// frees it. Other matching slots stay.
+        /// Calls the highest-index active slot holding this delegate at once with its stored param,
+        /// then frees it. Other matching slots stay.
         /// </summary>
         public void Clear(Action<DelayParam> callbackfun)
         {
             for (int i = delayedDelegateList.Count - 1; i >= 0; --i)
             {
-                if (delayedDelegateList[i].callbackfun == callbackfun)
+                if (delayedDelegateList[i].callbackfun == callbackfun && delayedDelegateList[i].isOperation == true)
                 {
                     delayedDelegateList[i].callbackfun(paramList[i]);
 
