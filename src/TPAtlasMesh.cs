@@ -4,14 +4,15 @@ using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
-/// Process-wide list of converted IDs. Duplicates are ignored, and Clear lets every ID convert
-/// again.
+/// Process-wide list of converted IDs, each with its converted mesh. Duplicates are ignored, and
+/// Clear lets every ID convert again.
 /// </summary>
 public class TPAtlasMeshConverted
 {
 	private static List<string> list_converted = new List<string>();
+	private static List<Mesh> list_mesh = new List<Mesh>();
 
-	public static void SetConverted (string texturename)
+	public static void SetConverted (string texturename, Mesh mesh)
 	{
 		for (int i = 0; i < list_converted.Count; i++)
 		{
@@ -19,6 +20,12 @@ public class TPAtlasMeshConverted
 				return;
 		}
 		list_converted.Add (texturename);
+		list_mesh.Add (mesh);
+	}
+
+	public static Mesh GetConvertedMesh (string texturename)
+	{
+		return list_mesh [list_converted.IndexOf (texturename)];
 	}
 
 	public static bool IsConverted (string texturename)
@@ -34,6 +41,7 @@ public class TPAtlasMeshConverted
 	public static void Clear ()
 	{
 		list_converted.Clear ();
+		list_mesh.Clear ();
 	}
 }
 
@@ -62,6 +70,7 @@ public class TPAtlasMesh : MonoBehaviour
 
 	protected Renderer rendererRef;
 	protected Transform transformRef;
+	Mesh originMesh;
 
 	public Transform TransformRef {
 		get {
@@ -75,6 +84,7 @@ public class TPAtlasMesh : MonoBehaviour
 	{
 		rendererRef = GetComponent <Renderer>();
 		transformRef = transform;
+		originMesh = GetComponent <MeshFilter>().sharedMesh;
 
 		// The default ID is texture name plus mesh name, e.g. "rock_Quad". Objects sharing an ID
 		// are converted once.
@@ -107,14 +117,15 @@ public class TPAtlasMesh : MonoBehaviour
 	void SetMeshInfo ()
 	{
 		// With the check on, only the first object with a given convertedID rewrites its mesh.
-		// Later ones return here.
+		// Later ones take that converted mesh and return here.
 		if (isCheckStaticConverted) {
 			if (TPAtlasMeshConverted.IsConverted (convertedID))
 			{
 				debug_isConverted = false;
+				GetComponent <MeshFilter>().sharedMesh = TPAtlasMeshConverted.GetConvertedMesh (convertedID);
 				return;
 			}
-			TPAtlasMeshConverted.SetConverted (convertedID);
+			TPAtlasMeshConverted.SetConverted (convertedID, GetComponent <MeshFilter>().mesh);
 		}
 		
 		debug_isConverted = true;
@@ -156,6 +167,8 @@ public class TPAtlasMesh : MonoBehaviour
 	public void ChangeTexture (string textureName)
 	{
 		originTextureName = textureName;
+		// Remaps a new instance of the mesh this object started with, not the converted one.
+		GetComponent <MeshFilter>().sharedMesh = originMesh;
 		SetUV ();
 		SetMeshProperty ();
 	}

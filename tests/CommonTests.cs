@@ -306,10 +306,11 @@ namespace Tests
 
 			TPAtlasMesh second = AtlasQuad(shared);
 			Assert.False(second.debug_isConverted);
-			Assert.Equal(shared.uv, second.GetComponent<MeshFilter>().mesh.uv);
+			Assert.Equal(mesh.uv, second.GetComponent<MeshFilter>().mesh.uv);
 
 			first.ChangeTexture("leaf");
-			Assert.Equal(new Vector2(0.25f, 0.4375f), first.GetComponent<MeshFilter>().mesh.uv[0]);
+			Assert.Equal(new[] { new Vector2(0f, 0f), new Vector2(0.5f, 0.5f) }, first.GetComponent<MeshFilter>().mesh.uv);
+			Assert.Equal(new Vector2(0.5f, 0.875f), second.GetComponent<MeshFilter>().mesh.uv[0]);
 			first.SetVisible(false);
 			Assert.False(first.GetComponent<Renderer>().enabled);
 		}
