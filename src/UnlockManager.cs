@@ -75,7 +75,7 @@ public class UnlockManager : MonoBehaviour
 	
 	void UpdateContext()
 	{
-		if(_list_unlock_info == null || _list_unlock_info.Count == 0)
+		if((_list_unlock_info == null || _list_unlock_info.Count == 0) && _list_msg_context.Count == 0)
 			return;
 			
 		if(_unlock_panel_on == true)
@@ -96,10 +96,18 @@ public class UnlockManager : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 		}
 		
-		// Shows the oldest entry once connecting has ended, then removes it. The next entry waits
-		// until OnClosedUnlockPanel runs.
-		GlobalUIAgent.instance.OpenUnlockPanel(_list_unlock_info[0]);
-		_list_unlock_info.RemoveAt(0);
+		// Shows the oldest entry once connecting has ended, then removes it; the custom mission
+		// messages follow the unlock entries. The next one waits until OnClosedUnlockPanel runs.
+		if(_list_unlock_info.Count > 0)
+		{
+			GlobalUIAgent.instance.OpenUnlockPanel(_list_unlock_info[0]);
+			_list_unlock_info.RemoveAt(0);
+		}
+		else
+		{
+			GlobalUIAgent.instance.OpenUnlockPanel(_list_msg_context[0]);
+			_list_msg_context.RemoveAt(0);
+		}
 	}
 	
 	//커스텀 미션 개방시 처리

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using ZaltaRix;
@@ -64,8 +63,11 @@ namespace Tests
 		}
 
 		[Fact]
-		public void UnlockManagerComposesTheCustomMissionMessage()
+		public void UnlockManagerShowsTheCustomMissionMessages()
 		{
+			GameObject ui = new GameObject("GlobalUI");
+			UILabel label = ChildLabel(ui);
+			ui.AddComponent<GlobalUIAgent>();
 			UnlockManager unlock = new GameObject("unlock").AddComponent<UnlockManager>();
 			foreach (int stage in new[] { 10203, 10412, 10515 })
 			{
@@ -73,8 +75,14 @@ namespace Tests
 				unlock.DoProcessForUnlockedNewCustomMission();
 			}
 			Assert.False(unlock.unlocked_new_custom_mission);
-			List<string> messages = (List<string>)typeof(UnlockManager).GetField("_list_msg_context", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(unlock);
-			Assert.Equal(new[] { "New custom mission: 2리그 3스테이지", "New custom mission: 4리그 12스테이지", "New custom mission: 5리그 15스테이지" }, messages);
+			List<string> shown = new List<string>();
+			for (int i = 0; i < 3; ++i)
+			{
+				Frames(1);
+				shown.Add(label.text);
+				unlock.OnClosedUnlockPanel();
+			}
+			Assert.Equal(new[] { "New custom mission: 2리그 3스테이지", "New custom mission: 4리그 12스테이지", "New custom mission: 5리그 15스테이지" }, shown);
 		}
 
 		[Fact]

@@ -23,5 +23,10 @@ namespace ZaltaRix
 		{
 			unlockLabel.text = string.Format("{0} {1}", info.unlock_member_type, info.unlock_member_id);
 		}
+
+		public void OpenUnlockPanel(string message)
+		{
+			unlockLabel.text = message;
+		}
 	}
 }
