@@ -96,6 +96,12 @@ public class Buff_Magnet : BuffBase
             this.time_affected += 2.0f;
         }
 
+        // A reapply stops the particle of the active buff before it plays a new one.
+        if (playerRef.IsBuff(this.BUFF_STATE))
+        {
+            particleElement.Stop();
+        }
+
         particleElement = EffectRoot.Inst.PlayParticleElement("fx_item_magnet", Vector3.zero, Vector3.zero, playerRef.tm_head);
     }
 

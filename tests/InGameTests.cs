@@ -53,10 +53,12 @@ namespace Tests
 			player.AddBuff(BUFF_STATE.MAGNET, 3f);
 			Frames(30);
 			player.AddBuff(BUFF_STATE.MAGNET, 1.5f);
+			Assert.Single(player.tm_head.GetComponentsInChildren<ParticleElement>());
 			Frames(57);
 			Assert.True(player.IsBuff(BUFF_STATE.MAGNET));
 			Frames(6);
 			Assert.False(player.IsBuff(BUFF_STATE.MAGNET));
+			Assert.Empty(player.tm_head.GetComponentsInChildren<ParticleElement>());
 
 			player.AddBuff(BUFF_STATE.MAGNET, 3f);
 			Frames(30);
