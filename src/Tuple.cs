@@ -14,7 +14,8 @@ public struct Tuple<T,U> : IEquatable<Tuple<T,U>>
     public override int GetHashCode()
     {
         // Swapped values of equal type hash alike. Equal values in both fields give 0.
-        return first.GetHashCode() ^ second.GetHashCode();
+        return System.Collections.Generic.EqualityComparer<T>.Default.GetHashCode(first)
+            ^ System.Collections.Generic.EqualityComparer<U>.Default.GetHashCode(second);
     }
 
     public override bool Equals(object obj)

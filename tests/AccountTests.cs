@@ -123,7 +123,7 @@ namespace Tests
 			List<AndroidNotificationBuilder> pending = AndroidNotificationManager.instance.LoadPendingNotifications(false);
 			AndroidNotificationBuilder first = pending[0];
 			Assert.Equal(new object[] { 1, "Energy", "Full", 60, "icon" }, new object[] { first.id, first.title, first.message, first.time, first.icon });
-			bool night = 0 < DateTime.Now.Hour && DateTime.Now.Hour < 8;
+			bool night = DateTime.Now.Hour < 8;
 			Assert.Equal(night, first.silent);
 			Assert.Equal(night ? null : "bell", first.sound);
 			Assert.Equal(!night, first.vibration);

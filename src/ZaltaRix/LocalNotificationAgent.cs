@@ -40,7 +40,7 @@ namespace ZaltaRix
 			AndroidNotificationBuilder notif = new AndroidNotificationBuilder((int)noti_id, title, message, pending_time);
 			if (icon_name != null) notif.SetIconName(icon_name);
 			int hour = DateTime.Now.Hour;
-			bool is_night = 0 < hour && hour < 8;
+			bool is_night = 0 <= hour && hour < 8;
 			if (is_night) notif.SetSilentNotification();
 			else
 			{
