@@ -17,7 +17,7 @@ namespace Syrorex.Common
 
             // The indexer read throws KeyNotFoundException if the name has no entry. Adding the
             // same handler twice makes it run twice.
-            tableName[eventName] = (Call)Delegate.Combine((Call)Broadcaster.tableName[eventName], (Call)handlingMethod);
+            tableName[eventName] = Delegate.Combine(Broadcaster.tableName[eventName], handlingMethod);
         }
 
         public static void DisableListener(string eventName, Call handlingMethod)
@@ -25,7 +25,7 @@ namespace Syrorex.Common
             BroadcasterInner.OnListenerDisable(eventName, handlingMethod);
 
             // Remove drops the last matching occurrence and gives null once no handlers remain.
-            tableName[eventName] = (Call)Delegate.Remove((Call)Broadcaster.tableName[eventName], (Call)handlingMethod);
+            tableName[eventName] = Delegate.Remove(Broadcaster.tableName[eventName], handlingMethod);
 
             BroadcasterInner.OnListenerDisabled(eventName);
         }
@@ -85,14 +85,14 @@ namespace Syrorex.Common
         {
             BroadcasterInner.OnListenerEnable(eventName, handlingMethod);
 
-            Broadcaster<T>.tableName[eventName] = (Call<T>)Delegate.Combine((Call<T>)Broadcaster<T>.tableName[eventName], (Call<T>)handlingMethod);
+            Broadcaster<T>.tableName[eventName] = Delegate.Combine(Broadcaster<T>.tableName[eventName], handlingMethod);
         }
 
         public static void DisableListener(string eventName, Call<T> handlingMethod)
         {
             BroadcasterInner.OnListenerDisable(eventName, handlingMethod);
 
-            Broadcaster<T>.tableName[eventName] = (Call<T>)Delegate.Remove((Call<T>)Broadcaster<T>.tableName[eventName], (Call<T>)handlingMethod);
+            Broadcaster<T>.tableName[eventName] = Delegate.Remove(Broadcaster<T>.tableName[eventName], handlingMethod);
 
             BroadcasterInner.OnListenerDisabled(eventName);
         }
