@@ -78,10 +78,7 @@ public class RibbonTrailObject : MonoBehaviour {
 			return;
 		}
 
-		float test_time = 1.0f;
-
-		float deltaTime = 0;
-		deltaTime = Time.deltaTime * test_time;
+		float deltaTime = Time.deltaTime;
 
 		timeAccum += deltaTime;
 		// Steps through xCellCount*yCellCount cells, one every changeCellSec (1/30 s by default),

@@ -10,13 +10,11 @@ public class FrameSpeedData {
 	public float frameSpeed = 1.0f;
 
 	public object Clone() {
-		FrameSpeedData t = new FrameSpeedData {
+		return new FrameSpeedData {
 			name = name,
 			frame = frame,
 			frameSpeed = frameSpeed,
 		};
-
-		return t;
 	}
 }
 

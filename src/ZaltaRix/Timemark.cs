@@ -38,9 +38,7 @@ public class Timemark
 	[System.Diagnostics.Conditional("DEBUG")]
 	public static void Mark(string keyword)
 	{
-		float now = _system_timer.elapse;
-
-		_last_time_mark = now;
+		_last_time_mark = _system_timer.elapse;
 	}
 }
 	
