@@ -26,8 +26,7 @@ public class Timemark
 		{
 			get{
 				TimeSpan ts = DateTime.Now.Subtract (_start_time);
-				// A tick is 100 ns, so 10,000,000 ticks make one second.
-				return ts.Ticks / 10000000.0f;
+				return ts.Ticks / (float)TimeSpan.TicksPerSecond;
 			}
 		}
 	}
